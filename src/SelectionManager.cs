@@ -49,8 +49,8 @@ public class SelectionManager : MonoBehaviour
 
         // 记录并放大当前物品
         currentItem = item;
-        // The panel also turns on for a null item, since null only reaches here while another item
-        // is selected; that item is shrunk and cleared but the panel stays visible.
+        // A null item here would leave the panel shown with nothing selected; deselecting goes
+        // through ClearSelection.
         stateButtonPanel.SetActive(true);
 
         // 放大当前物品
