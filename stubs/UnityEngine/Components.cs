@@ -11,7 +11,7 @@ namespace UnityEngine
 
         public static Camera main
         {
-            get { return Engine.objects.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<Camera>().FirstOrDefault(c => c.enabled); }
+            get { return Engine.Active<Camera>().FirstOrDefault(c => c.enabled); }
         }
 
         float UnitsPerPixel
@@ -105,7 +105,7 @@ namespace UnityEngine
             hitInfo = new RaycastHit();
             float nearest = maxDistance;
             Vector3 o = ray.origin;
-            foreach (BoxCollider box in Engine.objects.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<BoxCollider>())
+            foreach (BoxCollider box in Engine.Active<BoxCollider>())
             {
                 Vector3 c = box.transform.position;
                 float distance = System.Math.Max(0, c.z - box.size.z / 2 - o.z);

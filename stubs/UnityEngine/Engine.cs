@@ -92,8 +92,12 @@ namespace UnityEngine
         // Each script of an active object, checked again as it is reached, since scripts may destroy or hide objects.
         static IEnumerable<MonoBehaviour> Scripts()
         {
-            return objects.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList()
-                .Where(s => !s.destroyed && s.gameObject.activeSelf);
+            return Active<MonoBehaviour>().ToList().Where(s => !s.destroyed && s.gameObject.activeSelf);
+        }
+
+        internal static IEnumerable<T> Active<T>()
+        {
+            return objects.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<T>();
         }
 
         static void Send(MonoBehaviour script, string method)
