@@ -46,11 +46,11 @@ public class LevelConditionTrigger : MonoBehaviour
         }
         else
         {
-            // No bounds check here, unlike the other level triggers; the last scene in the build
-            // gives an index with no scene.
+            // On the last scene in the build, the click does nothing.
             int nextIndex = SceneManager.GetActiveScene().buildIndex + 1;
 
-            SceneManager.LoadScene(nextIndex);
+            if (nextIndex < SceneManager.sceneCountInBuildSettings)
+                SceneManager.LoadScene(nextIndex);
         }
     }
 }

@@ -49,9 +49,8 @@ public class SelectionManager : MonoBehaviour
 
         // 记录并放大当前物品
         currentItem = item;
-        // A null item here would leave the panel shown with nothing selected; deselecting goes
-        // through ClearSelection.
-        stateButtonPanel.SetActive(true);
+        // A null item (deselecting while another is selected) hides the panel.
+        stateButtonPanel.SetActive(currentItem != null);
 
         // 放大当前物品
         if (currentItem != null)
