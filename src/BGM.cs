@@ -21,7 +21,7 @@ public class BGM : MonoBehaviour
 
     private AudioSource audioSource;
 
-        void Awake()
+    void Awake()
     {
         // 检查是否已经存在 BGM 实例
         if (Instance != null)

@@ -15,7 +15,7 @@ public class ItemStateController : MonoBehaviour
 
     public StatePair[] states;  // 0=B, 1=A, 2=C...
 
-        // 在 Inspector 面板配置初始状态
+    // 在 Inspector 面板配置初始状态
     [Header("初始状态（游戏开始时）")]
     public int defaultState = 0; // 0 = B状态，1 = A状态，2 = C状态
     
@@ -24,7 +24,7 @@ public class ItemStateController : MonoBehaviour
     /// </summary>
     private int currentState = -1;
 
-        // 游戏开始/加载时自动执行
+    // 游戏开始/加载时自动执行
     void Start()
     {
         // 直接设置物体到指定的初始状态

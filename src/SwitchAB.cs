@@ -27,9 +27,9 @@ public class SwitchAB : MonoBehaviour
         // 切换时直接翻转bool值，比if/else更简洁
         isAShowing = !isAShowing;
         UpdateDisplay();
-           // Deselects the current item via SelectItem(null); requires a SelectionManager in the
-           // scene or this throws.
-           SelectionManager.Instance.SelectItem(null);  // 取消物品选中
+        // Deselects the current item via SelectItem(null); requires a SelectionManager in the
+        // scene or this throws.
+        SelectionManager.Instance.SelectItem(null);  // 取消物品选中
     }
 
     // 抽成函数，减少代码冗余
