@@ -137,12 +137,12 @@ static class Program
 
     static GameObject Make(string name, float x = 0, float y = 0, string sprite = null, bool clickable = false)
     {
-        GameObject made = new GameObject(name);
-        made.transform.position = new Vector3(x, y, 0);
-        if (sprite != null) made.AddComponent<SpriteRenderer>().sprite = new Sprite { name = sprite };
-        if (clickable) made.AddComponent<BoxCollider>().size = new Vector3(2, 2, 1);
-        Program.made.Add(made);
-        return made;
+        GameObject go = new GameObject(name);
+        go.transform.position = new Vector3(x, y, 0);
+        if (sprite != null) go.AddComponent<SpriteRenderer>().sprite = new Sprite { name = sprite };
+        if (clickable) go.AddComponent<BoxCollider>().size = new Vector3(2, 2, 1);
+        made.Add(go);
+        return go;
     }
 
     static void MainCamera()
